@@ -54,8 +54,9 @@ public class PointBehaviour : MonoBehaviour {
 			alphaTo = 0;
 		}
 		scale = Mathf.Lerp(scale, scaleTo, Time.deltaTime*5);
-		// The point is destroyed only when scale equals 10 and its hit sound has finished.
-		if(scaleTo == scaleDie && scale == scaleTo && !audio.isPlaying) {
+		// The point is destroyed once scale has reached 10 and its hit sound has finished. Lerp
+		// only approaches its target, so the scale is compared approximately.
+		if(scaleTo == scaleDie && Mathf.Approximately(scale, scaleTo) && !audio.isPlaying) {
 			DestroyObject(gameObject);
 		} else {
 		transform.localScale = new Vector3(scale, scale, scale);
