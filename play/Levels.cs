@@ -87,7 +87,7 @@ public static class Levels {
 		return o;
 	}
 
-	static GameObject Camera(string name, Vector3 position) {
+	static GameObject NewCamera(string name, Vector3 position) {
 		return Make(name, position, typeof(Camera));
 	}
 
@@ -136,7 +136,7 @@ public static class Levels {
 
 	static void Menu() {
 		fgSpriteGroup font = Font();
-		GameObject camera = Camera("MainCamera", new Vector3(0, 0, -100));
+		GameObject camera = NewCamera("MainCamera", new Vector3(0, 0, -100));
 		Energy(font, camera.transform);
 		Heart(font, camera);
 		Plane("flashPlane", camera.transform, 300, typeof(FlashPlaneBehaviour));
@@ -153,13 +153,13 @@ public static class Levels {
 
 	static void Game() {
 		fgSpriteGroup font = Font();
-		GameObject gui = Camera("GUICamera", new Vector3(10000, 0, -100));
+		GameObject gui = NewCamera("GUICamera", new Vector3(10000, 0, -100));
 		Energy(font, gui.transform);
 		GameObject points = Text(font, "HUDPoints", "", 40, Vector3.zero, typeof(HUDPointsBehaviour));
 		points.GetComponent<fgSpriteTextMesh>().SpriteAnchor = fgSpriteMesh.Anchor.UpperRight;
 		Attach(points, gui.transform, new Vector3(140, 90, 100));
 
-		GameObject camera = Camera("MainCamera", new Vector3(0, 0, -100));
+		GameObject camera = NewCamera("MainCamera", new Vector3(0, 0, -100));
 		MainCameraBehaviour main = camera.AddComponent<MainCameraBehaviour>();
 		main.backgroundPlane = Plane("background", camera.transform, 2000);
 		main.pointPrefab = Prefab("point", "Point", typeof(MeshRenderer), typeof(BoxCollider), typeof(AudioSource), typeof(PointBehaviour));
@@ -181,7 +181,7 @@ public static class Levels {
 	static void SpriteExample() {
 		fgSpriteGroup font = Font();
 		fgSpriteGroup sprites = Group("sprites", 64, new string[] { "button", "frame1", "frame2", "frame3" });
-		Camera("MainCamera", new Vector3(0, 0, -100));
+		NewCamera("MainCamera", new Vector3(0, 0, -100));
 		fgSpriteMesh button = Make("button", new Vector3(0, -50, 0), typeof(fgSpriteMesh), typeof(BoxCollider)).GetComponent<fgSpriteMesh>();
 		button.SpriteGroup = sprites;
 		button.GetComponent<BoxCollider>().size = new Vector3(64, 64, 10);

@@ -54,6 +54,7 @@ public class fgSpriteTextMesh : fgSpriteMesh
 		int[] triangles = new int[_glyphs.Count*6];
 		Vector2[] uvs = new Vector2[_glyphs.Count*4];
 		Color[] colors = new Color[_glyphs.Count*4];
+		int[] _quad = {0, 1, 2, 0, 2, 3};
 		float x = _anchorTranslate.x;
 		for(int i=0; i<_glyphs.Count; i++)
 		{
@@ -71,7 +72,6 @@ public class fgSpriteTextMesh : fgSpriteMesh
 			uvs[i*4+2] = new Vector2(_uv.x+_uv.width, _uv.y+_uv.height);
 			uvs[i*4+3] = new Vector2(_uv.x+_uv.width, _uv.y);
 
-			int[] _quad = {0, 1, 2, 0, 2, 3};
 			for(int j=0; j<6; j++)
 				triangles[i*6+j] = i*4+_quad[j];
 			for(int j=0; j<4; j++)

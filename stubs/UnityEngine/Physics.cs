@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		/// <summary>The world box's lower and upper corners; rotation is not taken into account.</summary>
-		internal virtual void Bounds(out Vector3 min, out Vector3 max) { min = max = transform.position; }
+		internal abstract void Bounds(out Vector3 min, out Vector3 max);
 	}
 
 	public class BoxCollider : Collider
