@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -69,14 +70,13 @@ public static class Program {
 	/// <summary>The level, each live object with its screen position in the camera that sees it, the GUI, and the sounds started since the last show.</summary>
 	static void Show() {
 		Console.WriteLine("level " + Levels.names[Application.loadedLevel]);
+		List<Camera> cameras = Engine.Live().FindAll(c => c.camera != null).ConvertAll(c => c.camera);
 		foreach (GameObject o in Engine.Live()) {
 			string line = o.name + " [" + o.tag + "]";
-			Camera seen = null;
-			foreach (GameObject c in Engine.Live()) {
-				Vector3 v = c.camera != null ? c.camera.WorldToViewportPoint(o.transform.position) : new Vector3(-1, -1, 0);
-				if (seen == null && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1)
-					seen = c.camera;
-			}
+			Camera seen = cameras.Find(c => {
+				Vector3 v = c.WorldToViewportPoint(o.transform.position);
+				return v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
+			});
 			if (seen != null) {
 				Vector3 s = seen.WorldToScreenPoint(o.transform.position);
 				line += " at " + Mathf.RoundToInt(s.x) + " " + Mathf.RoundToInt(s.y) + " in " + seen.name;

@@ -84,13 +84,12 @@ namespace UnityEngine
 		{
 			List<Collider> all = Colliders();
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+			Vector3[] min = new Vector3[all.Count], max = new Vector3[all.Count];
+			for (int i = 0; i < all.Count; i++) all[i].Bounds(out min[i], out max[i]);
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
-					Vector3 amin, amax, bmin, bmax;
-					all[i].Bounds(out amin, out amax);
-					all[j].Bounds(out bmin, out bmax);
-					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z)
+					if (min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y || min[i].z > max[j].z || min[j].z > max[i].z)
 						continue;
 					touching.Add((all[i], all[j]));
 					if (_touching.Contains((all[i], all[j]))) continue;
