@@ -79,6 +79,7 @@ public class AlienBehaviour : MonoBehaviour {
 						// Squared distance avoids a square root: this attacks within
 						// radius*sqrt(75), about 8.66 radii, of the wave.
 						if((transform.position - WaveBehaviour.instance.transform.position).sqrMagnitude < Mathf.Pow(WaveBehaviour.radius,2)*75){
+							lastPhase = WaveBehaviour.phaseCounter;
 							mode = AlienMode.Attack;
 						}
 					}

@@ -76,6 +76,7 @@ public class StorageUnit {
 	#region Delete
 	public void Delete() {
 		if( _persistent == false ) {
+			_variables = new Dictionary<string, string>();
 			return;
 		}
 		
@@ -87,10 +88,12 @@ public class StorageUnit {
 	}
 	
 	public void Delete(string pID) {
-		if( Has(pID) == false || _persistent == false ) {
+		if( Has(pID) == false ) {
 			return;
 		}
-		PlayerPrefs.DeleteKey(GetSaveKey(pID));
+		if( _persistent ) {
+			PlayerPrefs.DeleteKey(GetSaveKey(pID));
+		}
 		_variables.Remove(pID);
 	}
 	#endregion

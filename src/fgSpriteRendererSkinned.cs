@@ -52,6 +52,8 @@ public static class fgSpriteRendererSkinned
 		_mesh.uv = uvs;
 		_mesh.colors = colors;
 		
+		// The filter's previous mesh is destroyed, so a redraw does not leak it.
+		Object.Destroy(pMeshFilter.mesh);
 		pMeshFilter.mesh = _mesh;
 	}
 	/// <summary>

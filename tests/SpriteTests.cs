@@ -33,6 +33,10 @@ public class SpriteTests {
 		Assert.Equal(mesh.vertices, filter.mesh.vertices);
 		Assert.Equal(mesh.uv, filter.mesh.uv);
 		Assert.Equal(mesh.triangles, filter.mesh.triangles);
+		// A redraw destroys the filter's previous mesh.
+		Mesh first = filter.mesh;
+		fgSpriteRendererSkinned.Render(button, 0, filter, button.renderer, Color.white);
+		Assert.True(first == null);
 	}
 
 	[Fact]

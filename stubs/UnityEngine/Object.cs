@@ -45,10 +45,11 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>Removes a game object and its children at the end of the frame.</summary>
+		/// <summary>Removes a game object and its children at the end of the frame; a mesh goes at once.</summary>
 		public static void Destroy(Object o)
 		{
 			if (o is GameObject) Engine.destroyed.Add((GameObject)o);
+			else if (o is Mesh) o._destroyed = true;
 		}
 		public static void DestroyObject(Object o) { Destroy(o); }
 		public static void DontDestroyOnLoad(Object o) { ((GameObject)o).transform.root.gameObject._keep = true; }
