@@ -75,13 +75,10 @@ public class StorageUnit {
 
 	#region Delete
 	public void Delete() {
-		if( _persistent == false ) {
-			_variables = new Dictionary<string, string>();
-			return;
-		}
-		
-		foreach(KeyValuePair<string, string> entry in _variables) {
-			PlayerPrefs.DeleteKey(GetSaveKey(entry.Key));
+		if( _persistent ) {
+			foreach(KeyValuePair<string, string> entry in _variables) {
+				PlayerPrefs.DeleteKey(GetSaveKey(entry.Key));
+			}
 		}
 		
 		_variables = new Dictionary<string, string>();
