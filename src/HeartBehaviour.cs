@@ -104,7 +104,7 @@ public class HeartBehaviour : MonoBehaviour {
 				} else if(hit.collider.CompareTag("Alien")) {
 					GameObject projectile = (GameObject)Instantiate(heartBulletPrefab);
 					projectile.transform.position = transform.position;
-					Vector2 direction = (Vector2)(hit.collider.gameObject.transform.position - transform.position);
+					Vector2 direction = hit.collider.gameObject.transform.position - transform.position;
 					float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg + 90;
 					szczauSound.audio.Play();
 					projectile.transform.localRotation = Quaternion.Euler(angle, 270, 90);

@@ -13,7 +13,7 @@ public class MainMenuBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		((FlyInLabelBehaviour)initLabel.GetComponent<FlyInLabelBehaviour>()).enabled = true;
+		initLabel.GetComponent<FlyInLabelBehaviour>().enabled = true;
 	}
 	
 	/// <summary>

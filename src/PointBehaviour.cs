@@ -44,7 +44,7 @@ public class PointBehaviour : MonoBehaviour {
 		
 		// Flashes once per wave phase when the squared distance is under radius²·75, i.e. within
 		// about 8.66·radius. Dying points do not flash.
-		if((bool)WaveBehaviour.instance && scaleTo != scaleDie && WaveBehaviour.phaseCounter > lastPhase && (transform.position - WaveBehaviour.instance.transform.position).sqrMagnitude < Mathf.Pow(WaveBehaviour.radius, 2) * 75) {
+		if(WaveBehaviour.instance && scaleTo != scaleDie && WaveBehaviour.phaseCounter > lastPhase && (transform.position - WaveBehaviour.instance.transform.position).sqrMagnitude < Mathf.Pow(WaveBehaviour.radius, 2) * 75) {
 			lastPhase = WaveBehaviour.phaseCounter;
 			alphaTo = 1;
 		}
