@@ -24,12 +24,10 @@ public class HeartBehaviour : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// This local shadows the field and is copied into it below. The heart starts at 5% of the
-		// viewport width, vertically centred, at its own depth.
-		Vector3 gotoPos = mainCamera.ViewportToWorldPoint(new Vector3(0.05f, 0.5f, 0));
+		// The heart starts at 5% of the viewport width, vertically centred, at its own depth.
+		gotoPos = mainCamera.ViewportToWorldPoint(new Vector3(0.05f, 0.5f, 0));
 		gotoPos.z = transform.position.z;
 		transform.position = gotoPos;
-		this.gotoPos = gotoPos;
 		
 		instance = gameObject;
 		color = colorTo = new Color(1, 1, 255, 1);
@@ -139,7 +137,6 @@ public class HeartBehaviour : MonoBehaviour {
 		HUDEnergyBehaviour.instance.renderer.material.SetColor("_Color", new Color(255,255,255,1));
 		HUDEnergyBehaviour.instance.renderer.material.SetColor("_Emmision", new Color(255,255,255,1));
 
-		Touch[] touches = Input.touches;
 		// A mouse click is handled as a touch Began, so the game also plays with a mouse.
 		if(Input.GetMouseButtonDown(0)) {
 			handleTouch(TouchPhase.Began,  Input.mousePosition);
