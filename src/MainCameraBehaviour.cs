@@ -67,10 +67,10 @@ public class MainCameraBehaviour : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (move) {
-			float deltaTime = (WaveBehaviour.speed + speedConst) * Time.deltaTime;
-			transform.Translate (deltaTime, 0.0f, 0.0f);
+			float distance = (WaveBehaviour.speed + speedConst) * Time.deltaTime;
+			transform.Translate (distance, 0.0f, 0.0f);
 
-			textureOffset += deltaTime / 150.0f;
+			textureOffset += distance / 150.0f;
 			backgroundPlane.renderer.material.SetTextureOffset("_MainTex", new Vector2(textureOffset, 0.0f));
 
 			speedConst += Time.deltaTime / 1000.0f;
