@@ -56,7 +56,7 @@ public class AlienBehaviour : MonoBehaviour {
 				// hit it jumps to 2 and eases back to 1.5.
 				scaleTo = energy==0?4:1.5f;
 				scale = energy==0?scale:2;
-				// Pitch rises 0.5 per hit taken; with maxEnergy 5 the last hit plays at pitch 3.
+				// Pitch rises 0.5 per hit taken; with maxEnergy 5 the last hit plays at pitch 3.5.
 				audio.pitch = 1+(maxEnergy-energy)*0.5f;
 				audio.Play();
 			}
